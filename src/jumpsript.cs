@@ -5,7 +5,7 @@ public class jumpsript : MonoBehaviour
     public float moveSpeed = 5f;
     public float jumpForce = 10f;
 
-    private bool facemove = true;
+    private bool facingRight = true;
     private Rigidbody2D rb;
 
     public Transform groundCheck;

@@ -4,7 +4,7 @@ public class player : MonoBehaviour
 {
     [SerializeField] public float moveSpeed = 5f;
     public float jumpforce = 10f;
-    private bool facemove = true;
+    private bool facingRight = true;
     public Rigidbody2D rb;
     private SpriteRenderer spriteRenderer;
     public Animator animator;
@@ -35,9 +35,8 @@ public class player : MonoBehaviour
             movement = -1f;
             // Moves the transform directly, so horizontal motion bypasses the Rigidbody velocity.
             transform.Translate(Vector3.right * movement * moveSpeed * Time.deltaTime);
-            // facemove true means facing right, so the sprite flips only when the direction
-            // changes.
-            if (facemove)
+            // The sprite flips only when the direction changes.
+            if (facingRight)
             {
                 flip();
             }
@@ -48,7 +47,7 @@ public class player : MonoBehaviour
             animator.SetBool("isRunning", true);
             movement = 1f;
             transform.Translate(Vector3.right * movement * moveSpeed * Time.deltaTime);
-            if (!facemove)
+            if (!facingRight)
             {
                 flip();
             }
@@ -73,7 +72,7 @@ public class player : MonoBehaviour
     }
 
     private void flip(){
-        facemove = !facemove;
+        facingRight = !facingRight;
         // Negating x scale mirrors the sprite along with all child objects.
         Vector3 scale = transform.localScale;
         scale.x *= -1;
