@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class player : MonoBehaviour
 {
-    [SerializeField] public float moveSpeed = 5f;
+    public float moveSpeed = 5f;
     public float jumpforce = 10f;
     private bool facingRight = true;
     public Rigidbody2D rb;
@@ -67,7 +67,7 @@ public class player : MonoBehaviour
         // the ground circle.
         if (Input.GetKeyDown(KeyCode.Space) && isGrounded && Mathf.Abs(rb.velocity.y) < 0.1f)
         {
-            rb.velocity = new UnityEngine.Vector2(rb.velocity.x, jumpforce);
+            rb.velocity = new Vector2(rb.velocity.x, jumpforce);
         }
     }
 

@@ -243,10 +243,6 @@ public class HeaderAttribute : Attribute
     }
 }
 
-public class SerializeField : Attribute
-{
-}
-
 // Host only: the scene and its frames.
 public static class Engine
 {
